@@ -25,12 +25,50 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
         }
 
+        /// <summary>
+        /// Wraps a native item in the managed class of its type; a zero pointer gives null.
+        /// </summary>
+        static internal unsafe CatalogItem Create(IntPtr unmanagedPointer, bool bAutoDelete)
+        {
+            if (unmanagedPointer == IntPtr.Zero)
+            {
+                return null;
+            }
+            switch (AcTcCatalogItem_GetType((AcTcCatalogItem *)unmanagedPointer.ToPointer()))
+            {
+                case AcTc.CatalogItemType.ItemTool:
+                    return Tool.Create(unmanagedPointer, bAutoDelete);
+                case AcTc.CatalogItemType.ItemStockTool:
+                    return StockTool.Create(unmanagedPointer, bAutoDelete);
+                case AcTc.CatalogItemType.ItemPalette:
+                    return Palette.Create(unmanagedPointer, bAutoDelete);
+                case AcTc.CatalogItemType.ItemCatalog:
+                    return Catalog.Create(unmanagedPointer, bAutoDelete);
+                case AcTc.CatalogItemType.ItemCategory:
+                    return Category.Create(unmanagedPointer, bAutoDelete);
+                case AcTc.CatalogItemType.ItemPackage:
+                    return Package.Create(unmanagedPointer, bAutoDelete);
+                default:
+                    return new CatalogItem(unmanagedPointer, bAutoDelete);
+            }
+        }
 
         /// <summary>
         /// Empty: removing items from the tree never frees native memory through this wrapper.
         /// </summary>
         protected override void DeleteUnmanagedObject()
         {
+        }
+
+        public unsafe Guid ID
+        {
+            get
+            {
+                Guid id;
+                AcTcCatalogItem_GetID(GetImpObj(), &id);
+                GC.KeepAlive(this);
+                return id;
+            }
         }
 
         public unsafe bool HasChildren

@@ -228,6 +228,22 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             Remove(this.Find(guid));
         }
 
+        /// <summary>
+        /// Returns the item whose ID is the given Guid, or null when none has it.
+        /// </summary>
+        public CatalogItem Find(Guid guid)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                CatalogItem item = this[i];
+                if (item.ID == guid)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
         public object SyncRoot
         {
             get

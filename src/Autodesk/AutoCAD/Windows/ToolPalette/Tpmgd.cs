@@ -162,6 +162,18 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             Remove(scheme);
         }
 
+        /// <summary>
+        /// Finds the scheme with the given name.
+        /// </summary>
+        /// <returns>The scheme, or null if no scheme has that name.</returns>
+        public unsafe Scheme Find(string name)
+        {
+            AcTcScheme* pScheme = Interop.acTcFindScheme(m_mgr, name);
+            Scheme result = pScheme == null ? null : Scheme.Create(new IntPtr(pScheme), false);
+            GC.KeepAlive(this);
+            return result;
+        }
+
         // ICollection interface members
         #region ICollection interface implementation
         bool System.Collections.ICollection.IsSynchronized
@@ -878,13 +890,13 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
                     throw new System.InvalidOperationException();
                 }
 
-                AcTcCatalogItem* pAcTcItem = Interop.acTcManagerGetAtCatalog(m_mgr, index);
-                if (pAcTcItem == null)
+                AcTcScheme* pAcTcScheme = Interop.acTcSchemeItemGetAt(m_mgr, index);
+                if (pAcTcScheme == null)
                 {
                     throw new System.InvalidOperationException();
                 }
 
-                IntPtr ptr = new IntPtr(pAcTcItem);
+                IntPtr ptr = new IntPtr(pAcTcScheme);
                 Scheme result = Scheme.Create(ptr, false);
                 GC.KeepAlive(this);
                 return result;
@@ -1307,6 +1319,13 @@ internal struct CSize
 [StructLayout(LayoutKind.Sequential, Size=4)]
 [NativeCppClass]
 internal struct HBITMAP__
+{
+	private int data;
+}
+
+[StructLayout(LayoutKind.Sequential, Size=4)]
+[NativeCppClass]
+internal struct HDC__
 {
 	private int data;
 }
