@@ -220,3 +220,75 @@ ACTC_API AcTcCatalogItem* AcTcManager_GetStockCatalog(AcTcManager* mgr, int inde
 ACTC_API int AcTcManager_RegisterStockCatalog(AcTcManager* mgr, AcTcCatalogItem* item) { return addToSet(managerSet(mgr, kStockToolSet), item); }
 ACTC_API int AcTcManager_DeleteStockCatalog(AcTcManager* mgr, int index) { return deleteFromSet(managerSet(mgr, kStockToolSet), index); }
 ACTC_API AcTcCatalogItem* acTcGetShapeCatalog(AcTcManager* mgr) { return itemAt(managerSet(mgr, kShapeSet), 0); }
+
+// The manager's schemes.
+ACTC_API int acTcSchemeGetCount(AcTcManager* mgr)
+{
+    auto schemes = schemesOf(mgr);
+    return schemes == nullptr ? 0 : (int)schemes->size();
+}
+
+ACTC_API AcTcScheme* acTcSchemeItemGetAt(AcTcManager* mgr, int index)
+{
+    auto schemes = schemesOf(mgr);
+    return schemes == nullptr || index < 0 || index >= (int)schemes->size() ? nullptr : (*schemes)[index];
+}
+
+ACTC_API AcTcScheme* acTcFindScheme(AcTcManager* mgr, const char* name)
+{
+    auto schemes = schemesOf(mgr);
+    if (schemes != nullptr && name != nullptr)
+        for (AcTcScheme* scheme : *schemes)
+            if (scheme->name == name)
+                return scheme;
+    return nullptr;
+}
+
+ACTC_API int acTcRemoveScheme(AcTcManager* mgr, AcTcScheme* scheme)
+{
+    auto schemes = schemesOf(mgr);
+    if (schemes == nullptr)
+        return 0;
+    auto found = std::find(schemes->begin(), schemes->end(), scheme);
+    if (found == schemes->end())
+        return 0;
+    schemes->erase(found);
+    return 1;
+}
+
+// A scheme.
+ACTC_API AcTcCatalogSet* AcTcScheme_GetCatalogSet(AcTcScheme* scheme, unsigned type)
+{
+    return scheme == nullptr ? nullptr : scheme->set((int)type);
+}
+
+ACTC_API int AcTcScheme_LoadCatalogs(AcTcScheme* scheme) { return scheme == nullptr ? 0 : loadSets(scheme, 7, kLoadLinks); }
+ACTC_API int AcTcScheme_LoadCatalogsWithFlags(AcTcScheme* scheme, unsigned types, unsigned loadFlags) { return scheme == nullptr ? 0 : loadSets(scheme, types, loadFlags); }
+ACTC_API int AcTcScheme_UnloadCatalogs(AcTcScheme* scheme) { return scheme == nullptr ? 0 : unloadSets(scheme, 7); }
+ACTC_API int AcTcScheme_UnloadCatalogsWithFlags(AcTcScheme* scheme, unsigned types) { return scheme == nullptr ? 0 : unloadSets(scheme, types); }
+ACTC_API int AcTcScheme_SaveCatalogs(AcTcScheme* scheme) { return scheme == nullptr ? 0 : saveSets(scheme, 7, kSaveLinksAsLinks); }
+ACTC_API int AcTcScheme_SaveCatalogsWithFlags(AcTcScheme* scheme, unsigned types, unsigned saveFlags) { return scheme == nullptr ? 0 : saveSets(scheme, types, saveFlags); }
+
+// A catalog set.
+ACTC_API AcTcScheme* acTcCatalogSetGetScheme(AcTcCatalogSet* set) { return schemeOf(set); }
+ACTC_API int AcTcCatalogSet_GetNumCatalogs(AcTcCatalogSet* set) { return countOf(set); }
+ACTC_API AcTcCatalogItem* AcTcCatalogSet_GetCatalog(AcTcCatalogSet* set, int index) { return itemAt(set, index); }
+ACTC_API int AcTcCatalogSet_AddCatalog(AcTcCatalogSet* set, AcTcCatalogItem* item) { return addToSet(set, item); }
+ACTC_API int AcTcCatalogSet_DeleteCatalog(AcTcCatalogSet* set, int index) { return deleteFromSet(set, index); }
+ACTC_API int acTcLoadCatalogSet(AcTcCatalogSet* set) { return loadSet(set, kLoadLinks); }
+ACTC_API int acTcLoadCatalogSetEx(AcTcCatalogSet* set, unsigned loadFlags) { return loadSet(set, loadFlags); }
+ACTC_API int acTcUnloadCatalogSet(AcTcCatalogSet* set) { return unloadSet(set); }
+ACTC_API int acTcSaveCatalogSet(AcTcCatalogSet* set) { return saveSet(set, kSaveLinksAsLinks); }
+ACTC_API int acTcSaveCatalogSetEx(AcTcCatalogSet* set, unsigned saveFlags) { return saveSet(set, saveFlags); }
+
+// Host settings.
+ACTC_API int AcTcSetSettings(int setting)
+{
+    g_settings = setting;
+    return 1;
+}
+
+ACTC_API int AcTcSetHostInfo(int majorVersion, int minorVersion, int buildEnvironment)
+{
+    return majorVersion >= 0 && minorVersion >= 0;
+}
