@@ -101,6 +101,10 @@ struct AcTcManager
     bool schemesRead = false;
 };
 
+// Reads a catalog file of the folder; a missing file gives an empty list when missingIsEmpty.
+bool readCatalogFile(const std::string& dir, const std::string& name, bool loadLinks,
+                     std::vector<AcTcCatalogItem*>& items, bool missingIsEmpty);
+bool writeCatalogFile(const std::string& path, const std::vector<AcTcCatalogItem*>& items, unsigned saveFlags);
 // Reads the item's link file into its children.
 bool loadLink(AcTcCatalogItem* item);
 // The loaded sets of the manager and its schemes.

@@ -5,10 +5,6 @@
 #include <cstdlib>
 #include <filesystem>
 
-bool readCatalogFile(const std::string& dir, const std::string& name, bool loadLinks,
-                     std::vector<AcTcCatalogItem*>& items, bool missingIsEmpty);
-bool writeCatalogFile(const std::string& path, const std::vector<AcTcCatalogItem*>& items, unsigned saveFlags);
-
 static AcTcManager g_manager;
 static int g_settings = 0;
 static const char* const kSetFiles[] = { "catalogs.txt", "stocktools.txt", "shapes.txt" };

@@ -30,8 +30,10 @@ ACTC_API AcTcCatalogItem* acTcStockToolCreateTool(AcTcCatalogItem* stockTool, in
 // The stock tool is looked up by ID among the loaded stock tool catalogs.
 ACTC_API AcTcCatalogItem* acTcToolGetStockTool(AcTcCatalogItem* tool)
 {
+    if (tool == nullptr)
+        return nullptr;
     for (AcTcCatalogSet* set : loadedSets())
-        if (set->type == kStockToolSet && tool != nullptr)
+        if (set->type == kStockToolSet)
             if (AcTcCatalogItem* found = findStockTool(set->items, tool->stock))
                 return found;
     return nullptr;
