@@ -37,6 +37,8 @@ namespace ToolPalette.Tests
                 Assert.Equal(ItemOptionFlags.None, stockTool.CreateTool(false).ItemOptions);
                 Assert.Null(tool.Parent);
                 Assert.Equal(ToolType.Normal, tool.ToolType);
+                tool.ToolType = ToolType.Text;
+                Assert.NotEqual(ToolType.Normal, tool.ToolType);
                 Assert.Equal(new Guid(StockToolId), tool.StockTool.ID);
 
                 CatalogItem catalog = manager.Catalogs[0];
@@ -68,7 +70,7 @@ namespace ToolPalette.Tests
                 Tool tool = FirstStockTool().CreateTool();
                 CatalogItem catalog = ToolPaletteManager.Manager.Catalogs[0];
                 Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.EnableFlyout(true));
-                Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.ToolType = (ToolType)3);
+                Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.ToolType = (ToolType)5);
                 Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.ShapePackage = catalog.GetChild(0));
                 tool.ShapePackage = catalog.GetChild(1);
                 Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.CurrentShape = FirstStockTool().CreateTool());

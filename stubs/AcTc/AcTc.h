@@ -29,7 +29,7 @@ enum SetType { kCatalogSet = 1, kStockToolSet = 2, kShapeSet = 4 };
 enum { kLoadLinks = 1 };
 enum { kSaveLinksAsLinks = 1, kSaveLinksAsEmbedded = 2 };
 enum { kRead = 1, kReadWrite = 2, kReadOnlyFile = 4 };
-enum { kToolNormal = 1, kToolFlyout = 2, kToolSeparator = 4 };
+enum { kToolNormal = 1, kToolFlyout = 2, kToolText = 3, kToolSeparator = 4 };
 enum { kImageUninitialized = -1, kImageBitmap = 1, kImageTiff = 8 };
 
 struct AcTcImage

@@ -46,7 +46,7 @@ ACTC_API int acTcToolGetType(AcTcCatalogItem* tool)
 
 ACTC_API int acTcToolSetType(AcTcCatalogItem* tool, int type)
 {
-    if (tool == nullptr || (type != kToolNormal && type != kToolFlyout && type != kToolSeparator))
+    if (tool == nullptr || (type != kToolNormal && type != kToolFlyout && type != kToolText && type != kToolSeparator))
         return 0;
     tool->toolType = type;
     tool->modified = true;

@@ -167,7 +167,7 @@ namespace AcTc
 
     internal enum ImageType { Uninitialized = -1, Bitmap = 1, MetaFile = 2, Icon = 3, EnhancedMetaFile = 4, Jpeg = 5, Png = 6, Gif = 7, Tiff = 8 }
 
-    internal enum ToolType { Normal = 1, Text = 1, Flyout = 2, Separator = 4 }
+    internal enum ToolType { Normal = 1, Flyout = 2, Text = 3, Separator = 4 }
 }
 
 namespace AcTcImp

@@ -78,10 +78,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
   {
     Normal = 1,
     Flyout = 2,
-    /// <summary>
-    /// Text shares the value 1 with Normal, so the two cannot be told apart at run time.
-    /// </summary>
-    Text = 1,
+    Text = 3,
     Separator = 4,
   }
 
