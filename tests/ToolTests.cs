@@ -74,6 +74,7 @@ namespace ToolPalette.Tests
                 Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.ShapePackage = catalog.GetChild(0));
                 tool.ShapePackage = catalog.GetChild(1);
                 Assert.Throws<Autodesk.AutoCAD.Runtime.Exception>(() => tool.CurrentShape = FirstStockTool().CreateTool());
+                Assert.Null(tool.CurrentShape);
                 Assert.Equal(Guid.Empty, tool.CurrentShapeGuid);
             }
         }

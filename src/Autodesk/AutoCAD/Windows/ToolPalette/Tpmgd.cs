@@ -359,6 +359,10 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
 
         internal static Tool Create(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
         {
+                if (unmanagedPointer == IntPtr.Zero)
+                {
+                    return null;
+                }
                 return new Tool(unmanagedPointer, bAutoDelete);
         }
 
