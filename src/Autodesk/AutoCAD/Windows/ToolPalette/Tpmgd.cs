@@ -950,7 +950,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
     {
     }
 }
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Thrown when a C++/CLI module fails to load.
@@ -997,7 +997,7 @@ namespace b
     [Serializable]
     class ModuleLoadExceptionHandlerException : ModuleLoadException
     {
-        private Exception re = null;
+        private Exception _nestedException = null;
         private const string formatString =
               "\n{0}: {1}" +
               "\n--- Start of primary exception ---\n{2}" +
@@ -1026,12 +1026,12 @@ namespace b
         {
             get
             {
-                return this.re;
+                return this._nestedException;
             }
 
             set
             {
-                this.re = value;
+                this._nestedException = value;
             }
         }
 
