@@ -75,7 +75,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bHasChildren = AcTcCatalogItem_HasChildren(GetImpObj()) == 0 ? false : true;
+                bool bHasChildren = AcTcCatalogItem_HasChildren(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bHasChildren;
             }
@@ -108,7 +108,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bIsReadOnly = AcTcCatalogItem_IsReadOnly(GetImpObj()) == 0 ? false : true;
+                bool bIsReadOnly = AcTcCatalogItem_IsReadOnly(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bIsReadOnly;
             }
@@ -168,7 +168,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bIsRoot = AcTcCatalogItem_IsRoot(GetImpObj()) == 0 ? false : true;
+                bool bIsRoot = AcTcCatalogItem_IsRoot(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bIsRoot;
             }
@@ -178,7 +178,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bIsLink = AcTcCatalogItem_IsLink(GetImpObj()) == 0 ? false : true;
+                bool bIsLink = AcTcCatalogItem_IsLink(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bIsLink;
             }
@@ -188,7 +188,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bIsLinkLoaded = AcTcCatalogItem_IsLinkLoaded(GetImpObj()) == 0 ? false : true;
+                bool bIsLinkLoaded = AcTcCatalogItem_IsLinkLoaded(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bIsLinkLoaded;
             }
@@ -210,7 +210,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bRefresh = AcTcCatalogItem_GetRefresh(GetImpObj()) == 0 ? false : true;
+                bool bRefresh = AcTcCatalogItem_GetRefresh(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bRefresh;
             }
@@ -227,7 +227,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bEnable = AcTcCatalogItem_GetEnableRefresh(GetImpObj()) == 0 ? false : true;
+                bool bEnable = AcTcCatalogItem_GetEnableRefresh(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bEnable;
             }
@@ -237,7 +237,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool bAuto = AcTcCatalogItem_GetAutoRefresh(GetImpObj()) == 0 ? false : true;
+                bool bAuto = AcTcCatalogItem_GetAutoRefresh(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return bAuto;
             }
@@ -275,7 +275,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                int count = (int)AcTcCatalogItem_GetNumTargetProducts(GetImpObj());
+                int count = AcTcCatalogItem_GetNumTargetProducts(GetImpObj());
                 GC.KeepAlive(this);
                 return count;
             }
@@ -285,7 +285,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                int count = (int)AcTcCatalogItem_GetNumChildren(GetImpObj());
+                int count = AcTcCatalogItem_GetNumChildren(GetImpObj());
                 GC.KeepAlive(this);
                 return count;
             }
@@ -315,7 +315,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
 
         public unsafe bool IsUserModified()
         {
-            bool bIsModified = AcTcCatalogItem_IsUserModified(GetImpObj()) == 0 ? false : true;
+            bool bIsModified = AcTcCatalogItem_IsUserModified(GetImpObj()) != 0;
             GC.KeepAlive(this);
             return bIsModified;
         }
@@ -334,7 +334,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// </summary>
         public unsafe int AddChild(CatalogItem newItem)
         {
-            int index = (int) AcTcCatalogItem_AddChild(GetImpObj(), newItem.GetImpObj());
+            int index = AcTcCatalogItem_AddChild(GetImpObj(), newItem.GetImpObj());
             GC.KeepAlive(this);
             return index;
         }
@@ -344,7 +344,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// </summary>
         public unsafe int InsertChild(int index, CatalogItem newItem)
         {
-            int indexnew = (int) AcTcCatalogItem_InsertChild(GetImpObj(), index, newItem.GetImpObj());
+            int indexnew = AcTcCatalogItem_InsertChild(GetImpObj(), index, newItem.GetImpObj());
             GC.KeepAlive(this);
             return indexnew;
         }
@@ -371,7 +371,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
 
         public unsafe int GetChildCountFor(CatalogItemType type)
         {
-            int numChildren = (int) AcTcCatalogItem_GetNumChildrenOfType(GetImpObj(), (AcTc.CatalogItemType)type);
+            int numChildren = AcTcCatalogItem_GetNumChildrenOfType(GetImpObj(), (AcTc.CatalogItemType)type);
             GC.KeepAlive(this);
             return numChildren;
         }
@@ -399,7 +399,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         public unsafe CatalogItem GetNextChild(int index, CatalogItemType type)
         {
             AcTcCatalogItem * pChild = AcTcCatalogItem_GetNextChild(GetImpObj(), index, (AcTc.CatalogItemType)type);
-            if (pChild == (AcTcCatalogItem *)0)
+            if (pChild == null)
             {
                 throw new System.ArgumentOutOfRangeException();
             }

@@ -55,20 +55,20 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
                 {
                     if (m_bStockCat)
                     {
-                        int count = (int) AcTcManager_GetNumStockCatalogs(m_mgr);
+                        int count = AcTcManager_GetNumStockCatalogs(m_mgr);
                         GC.KeepAlive(this);
                         return count;
                     }
                     else
                     {
-                        int count = (int) AcTcManager_GetNumCatalogs(m_mgr);
+                        int count = AcTcManager_GetNumCatalogs(m_mgr);
                         GC.KeepAlive(this);
                         return count;
                     }
                 }
 
                 // Reached only in the catalog-set form, where m_catSet is non-null.
-                int countCatSet = (int) AcTcCatalogSet_GetNumCatalogs(m_catSet);
+                int countCatSet = AcTcCatalogSet_GetNumCatalogs(m_catSet);
                 GC.KeepAlive(this);
                 return countCatSet;
             }
@@ -138,7 +138,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// </summary>
         public unsafe void Add(CatalogItem item)
         {
-            if (m_mgr != (AcTcManager *)0)
+            if (m_mgr != null)
             {
                 if (m_bStockCat)
                 {
@@ -162,7 +162,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// </summary>
         unsafe public void Remove(CatalogItem catalogItem)
         {
-            if (m_mgr != (AcTcManager *)0)
+            if (m_mgr != null)
             {
                 if (m_bStockCat)
                 {
@@ -249,7 +249,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             get
             {
                 // Returns null, so callers cannot lock on this collection for synchronisation.
-                return (object) null;
+                return null;
             }
         }
 

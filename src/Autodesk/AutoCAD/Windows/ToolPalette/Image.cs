@@ -79,9 +79,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             get
             {
-                bool loaded =
-                    AcTcImage_IsLoaded(GetImpObj()) != 0
-                    ? true : false;
+                bool loaded = AcTcImage_IsLoaded(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return loaded;
             }
@@ -123,7 +121,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
                                 bool transparent)
         {
             // Checked before GetHdc, which would otherwise fail on a null Graphics.
-            if (graphics == (Graphics)null)
+            if (graphics == null)
             {
                 throw new System.ArgumentNullException();
             }

@@ -38,7 +38,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         public unsafe int Count
         {
             get {
-                int count = (int) AcTcImageList_GetCount(GetImpObj());
+                int count = AcTcImageList_GetCount(GetImpObj());
                 GC.KeepAlive(this);
                 return count;
             }
@@ -94,7 +94,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             if (index >= 0 && index < Count)
             {
-                if (image == (Image)null)
+                if (image == null)
                 {
                     throw new System.ArgumentNullException();
                 }
@@ -112,12 +112,12 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
 
         public unsafe int Add(Image image, bool useDarkTheme)
         {
-            if (image == (Image)null)
+            if (image == null)
             {
                 throw new System.ArgumentNullException();
             }
 
-            int index = (int) AcTcImageList_Add(GetImpObj(), image.GetImpObj(), (useDarkTheme ? 1 : 0));
+            int index = AcTcImageList_Add(GetImpObj(), image.GetImpObj(), (useDarkTheme ? 1 : 0));
             GC.KeepAlive(this);
             return index;
         }
@@ -127,7 +127,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// </summary>
         public unsafe int UpdateImage(Image image, bool useDarkTheme)
         {
-            int index = (int) AcTcImageList_UpdateImage(GetImpObj(), image.GetImpObj(), (useDarkTheme ? 1 : 0));
+            int index = AcTcImageList_UpdateImage(GetImpObj(), image.GetImpObj(), (useDarkTheme ? 1 : 0));
             GC.KeepAlive(this);
             return index;
         }

@@ -34,7 +34,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             {
                 // The count is read from the native manager on every call, so it reflects schemes
                 // added or removed after this collection was created.
-                int result = (int)Interop.acTcSchemeGetCount(m_mgr);
+                int result = Interop.acTcSchemeGetCount(m_mgr);
                 // Keeps this wrapper reachable until the native call has returned.
                 GC.KeepAlive(this);
                 return result;
@@ -413,7 +413,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             get
             {
                 // Any non-zero native result counts as true.
-                bool result = Interop.acTcToolIsFlyoutEnabled(GetImpObj()) == 0 ? false : true;
+                bool result = Interop.acTcToolIsFlyoutEnabled(GetImpObj()) != 0;
                 GC.KeepAlive(this);
                 return result;
             }
@@ -840,20 +840,20 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             {
                 if (m_bStockCatalog)
                 {
-                    int result = (int)Interop.acTcManagerGetCountStockCatalog(m_mgr);
+                    int result = Interop.acTcManagerGetCountStockCatalog(m_mgr);
                     GC.KeepAlive(this);
                     return result;
                 }
                 else
                 {
-                    int result = (int)Interop.acTcManagerGetCountCatalog(m_mgr);
+                    int result = Interop.acTcManagerGetCountCatalog(m_mgr);
                     GC.KeepAlive(this);
                     return result;
                 }
             }
             else
             {
-                int result = (int)Interop.acTcCatalogSetGetCount(m_catSet);
+                int result = Interop.acTcCatalogSetGetCount(m_catSet);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -935,14 +935,14 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         public static bool SetSettings(AcTcSettings eSetting)
         {
             // A non-zero native result counts as success.
-            return Interop.AcTcSetSettings((AcTcImp.Settings)eSetting) == 0 ? false : true;
+            return Interop.AcTcSetSettings((AcTcImp.Settings)eSetting) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool SetHostInfo(int lMajorVersion, int lMinorVersion, [MarshalAs(UnmanagedType.U1)] bool bBldEnvironment)
         {
             // A non-zero native result counts as success.
-            return Interop.AcTcSetHostInfo(lMajorVersion, lMinorVersion, bBldEnvironment) == 0 ? false : true;
+            return Interop.AcTcSetHostInfo(lMajorVersion, lMinorVersion, bBldEnvironment) != 0;
         }
     }
 
