@@ -664,9 +664,9 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// <exception cref="Autodesk.AutoCAD.Runtime.Exception">Thrown if catalogs are not loaded.</exception>
         public unsafe void LoadCatalogs()
         {
-            // The no-argument form always passes the fixed flag values 3 and 1 to the native
-            // loader.
-            Autodesk.AutoCAD.Runtime.Interop.CheckBoolean(Interop.acTcLoadCatalogsEx(GetImpObj(), 3u, 1u));
+            // The no-argument form always loads the registered and stock tool catalogs with their
+            // links.
+            Autodesk.AutoCAD.Runtime.Interop.CheckBoolean(Interop.acTcLoadCatalogsEx(GetImpObj(), (uint)(CatalogTypeFlags.Catalog | CatalogTypeFlags.StockToolCatalog), (uint)LoadFlags.LoadLinks));
             GC.KeepAlive(this);
         }
         /// <summary>
@@ -688,8 +688,8 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// <exception cref="Autodesk.AutoCAD.Runtime.Exception">Thrown if catalogs are not unloaded.</exception>
         public unsafe void UnloadCatalogs()
         {
-            // The no-argument form always passes the fixed flag value 3 to the native unloader.
-            Autodesk.AutoCAD.Runtime.Interop.CheckBoolean(Interop.acTcUnloadCatalogs(GetImpObj(), 3u));
+            // The no-argument form always unloads the registered and stock tool catalogs.
+            Autodesk.AutoCAD.Runtime.Interop.CheckBoolean(Interop.acTcUnloadCatalogs(GetImpObj(), (uint)(CatalogTypeFlags.Catalog | CatalogTypeFlags.StockToolCatalog)));
             GC.KeepAlive(this);
         }
         /// <summary>
@@ -709,9 +709,9 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         /// <exception cref="Autodesk.AutoCAD.Runtime.Exception">Thrown if catalogs are not saved.</exception>
         public unsafe void SaveCatalogs()
         {
-            // The no-argument form always passes the fixed flag values 3 and 1 to the native
-            // saver.
-            Autodesk.AutoCAD.Runtime.Interop.CheckBoolean(Interop.acTcSaveCatalogsEx(GetImpObj(), 3u, 1u));
+            // The no-argument form always saves the registered and stock tool catalogs, with
+            // links saved as links.
+            Autodesk.AutoCAD.Runtime.Interop.CheckBoolean(Interop.acTcSaveCatalogsEx(GetImpObj(), (uint)(CatalogTypeFlags.Catalog | CatalogTypeFlags.StockToolCatalog), (uint)SaveFlags.SaveLinksAsLinks));
             GC.KeepAlive(this);
         }
         /// <summary>
