@@ -128,7 +128,6 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
 
             AcTcImage * pImage = GetImpObj();
             IntPtr hdc = graphics.GetHdc();
-            void * pGraphics = hdc.ToPointer();
             int left = rectangle.Left;
             // The native draw takes the left and bottom edges plus size. For a rectangle at (10,
             // 20) sized 30 by 40 it gets left 10, bottom 60, width 30, height 40.
@@ -140,7 +139,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
             {
                 Interop.CheckBoolean(
                     AcTcImage_Draw(pImage,
-                                   (HDC__ *)pGraphics,
+                                   (HDC__ *)hdc.ToPointer(),
                                    left,
                                    bottom,
                                    width,

@@ -74,10 +74,10 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             if (index >= 0 && index < Count)
             {
-                IntPtr adoptImage = new IntPtr(AcTcImageList_GetImage(GetImpObj(), index, (useDarkTheme ? 1 : 0)));
+                IntPtr ptr = new IntPtr(AcTcImageList_GetImage(GetImpObj(), index, (useDarkTheme ? 1 : 0)));
                 // The returned Image does not auto-delete, since the list still owns the native
                 // image.
-                Image image = Image.Create(adoptImage, false);
+                Image image = Image.Create(ptr, false);
 
                 GC.KeepAlive(this);
                 return image;

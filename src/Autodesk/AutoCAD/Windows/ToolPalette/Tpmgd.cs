@@ -202,10 +202,9 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         {
             // Every call returns the current unmanaged pointer. GC.KeepAlive holds the wrapper
             // reachable until the pointer has been read.
-            System.IntPtr unmanagedPtr = UnmanagedObject;
-            void* result = unmanagedPtr.ToPointer();
+            AcTcCatalogSet* result = (AcTcCatalogSet*)UnmanagedObject.ToPointer();
             GC.KeepAlive(this);
-            return (AcTcCatalogSet*)result;
+            return result;
         }
 
         internal static CatalogSet Create(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
@@ -586,10 +585,9 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
     {
         unsafe internal AcTcManager* GetImpObj()
         {
-            System.IntPtr unmanagedPtr = UnmanagedObject;
-            void* result = (void*)unmanagedPtr;
+            AcTcManager* result = (AcTcManager*)UnmanagedObject.ToPointer();
             GC.KeepAlive(this);
-            return (AcTcManager*)result;
+            return result;
         }
 
         internal static ToolPaletteManager Create(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool bAutoDelete)
@@ -811,8 +809,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         [return: MarshalAs(UnmanagedType.U1)]
         public bool MoveNext()
         {
-            int index = m_index;
-            ++index;
+            int index = m_index + 1;
 
             // When the end is reached, m_index is left unchanged, so Current still returns the
             // last item after MoveNext returns false.
@@ -910,8 +907,7 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe  bool MoveNext()
         {
-            int index = m_index;
-            ++index;
+            int index = m_index + 1;
 
             // Every step compares with the live native scheme count.
             if (index < Interop.acTcSchemeGetCount(m_mgr))
